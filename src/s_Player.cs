@@ -480,9 +480,9 @@ public class s_Player : MonoBehaviour
             mInventory[0].mTextRect.x = mInventory[0].mInventoryRectangle.x;
             mInventory[0].mTextRect.y = mInventory[0].mInventoryRectangle.y + mInventory[0].mInventoryImage.height;
 
-            for (int i = 1; i < mCurrentInventorySize - 1; ++i)
+            for (int i = 1; i < mInventory.Count; ++i)
             {
-                if (i <= mMaxColumns)
+                if (i < mMaxColumns)
                 {
                     s_Takable tempPrev = mInventory[i - 1];
 
@@ -494,7 +494,7 @@ public class s_Player : MonoBehaviour
                 {
                     // Past the first row, an item copies the rectangle of the slot one row above
                     // and moves down by that slot's image height plus the row spacing.
-                    s_Takable tempPrev = mInventory[i - mMaxColumns - 1];
+                    s_Takable tempPrev = mInventory[i - mMaxColumns];
 
                     mInventory[i].mInventoryRectangle = tempPrev.mInventoryRectangle;
                     mInventory[i].mInventoryRectangle.y += tempPrev.mInventoryImage.height + mSpaceBetweenSlots.y;
