@@ -346,8 +346,10 @@ public class JobTests
 	public void HelpersShowTheMonsterMeasureAndSound()
 	{
 		Play tempPlay = new Play("l_Intro");
+		// s_Utils looks the monster up once a run of the game; this stands for a first run.
+		typeof(s_Utils).TypeInitializer.Invoke(null, null);
 		tempPlay.Do("send Monster MakeFollowerVisible");
-		Assert.True(s_Utils.mFollower.renderer.enabled);
+		Assert.True(tempPlay.Get<Renderer>("Monster").enabled);
 		tempPlay.Do("send Monster MakeFollowerInvisible");
 		Assert.False(s_Utils.mFollower.renderer.enabled);
 		Assert.Equal(5, s_Utils.Vec3DistForm(1, 1, 1, 4, 5, 1), 4);
