@@ -14,7 +14,7 @@ public class Scene
 	public Scene(string aLevel)
 	{
 		// The input manager is placed first, so that it reads the mouse before the other scripts.
-		s_InputManager.GetInstance.mIsHoldingObject = false;
+		_ = s_InputManager.GetInstance;
 		if (aLevel == "l_Menu") BuildMenu();
 		else if (aLevel == "l_Intro") BuildIntro();
 		else throw new ArgumentException("no level " + aLevel);

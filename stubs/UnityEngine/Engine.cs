@@ -141,7 +141,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		T = 116,
 		KeypadPlus = 270,
 		KeypadMinus = 269,

@@ -9,8 +9,6 @@ namespace UnityEngine
 		public float y;
 
 		public Vector2(float aX, float aY) { x = aX; y = aY; }
-
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3
@@ -137,8 +135,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return Lerp(a, b, t); }
-
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public struct Color
@@ -202,19 +198,15 @@ namespace UnityEngine
 
 	public struct Matrix4x4 { }
 
+	// Held by the motor's settings only; no code reads a curve.
 	public struct Keyframe
 	{
-		public float time;
-		public float value;
-
-		public Keyframe(float aTime, float aValue) { time = aTime; value = aValue; }
+		public Keyframe(float aTime, float aValue) { }
 	}
 
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-
-		public AnimationCurve(params Keyframe[] aKeys) { keys = aKeys; }
+		public AnimationCurve(params Keyframe[] aKeys) { }
 	}
 
 	public struct Ray

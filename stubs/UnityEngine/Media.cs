@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		private float mFieldOfView = 60;
 
 		/// <summary>
 		/// The active camera tagged MainCamera.
@@ -24,7 +24,7 @@ namespace UnityEngine
 			}
 		}
 
-		private float Slope { get { return (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
+		private float Slope { get { return (float)System.Math.Tan(mFieldOfView * Mathf.Deg2Rad / 2); } }
 		private float Aspect { get { return (float)Screen.width / Screen.height; } }
 
 		/// <summary>
@@ -46,7 +46,6 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperLeft = 0,
 		UpperCenter = 1,
 	}
 
@@ -64,8 +63,8 @@ namespace UnityEngine
 	/// </summary>
 	public class GUIStyle
 	{
-		public const float mCharacterWidth = 8;
-		public const float mLineHeight = 16;
+		private const float mCharacterWidth = 8;
+		private const float mLineHeight = 16;
 
 		public TextAnchor alignment;
 		public int fontSize;

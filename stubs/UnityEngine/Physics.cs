@@ -7,15 +7,9 @@ namespace UnityEngine
 	public enum RigidbodyConstraints
 	{
 		None = 0,
-		FreezePositionX = 2,
-		FreezePositionY = 4,
-		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
+		// The position bits are 2, 4 and 8 for x, y and z.
 		FreezePosition = 14,
 		FreezeRotation = 112,
-		FreezeAll = 126,
 	}
 
 	[System.Flags]
@@ -31,7 +25,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public class Collider : Component
@@ -112,7 +105,6 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
-		public float mass = 1;
 		public RigidbodyConstraints constraints;
 
 		public void AddForce(Vector3 aForce) { mForce += aForce; }
@@ -129,7 +121,7 @@ namespace UnityEngine
 				return;
 			}
 			if (useGravity) velocity += Physics.gravity * aDelta;
-			velocity += mForce / mass * aDelta;
+			velocity += mForce * aDelta;
 			mForce = Vector3.zero;
 			for (int i = 0; i < 3; i++)
 			{
@@ -242,7 +234,6 @@ namespace UnityEngine
 				if (tempInside || tempNear > tempFar || tempNear > tempBest) continue;
 				tempBest = tempNear;
 				aHit.collider = tempCollider;
-				aHit.distance = tempNear;
 				aHit.point = aRay.origin + aRay.direction * tempNear;
 			}
 			return aHit.collider != null;
