@@ -346,8 +346,9 @@ public class JobTests
 	public void HelpersShowTheMonsterMeasureAndSound()
 	{
 		Play tempPlay = new Play("l_Intro");
-		// s_Utils looks the monster up once a run of the game; this stands for a first run.
-		typeof(s_Utils).TypeInitializer.Invoke(null, null);
+		// s_Utils looks the monster up once a run of the game, and the tests run many games in one
+		// process; the lookup is done again here, as on a first run.
+		s_Utils.mFollower = GameObject.Find("Monster");
 		tempPlay.Do("send Monster MakeFollowerVisible");
 		Assert.True(tempPlay.Get<Renderer>("Monster").enabled);
 		tempPlay.Do("send Monster MakeFollowerInvisible");
