@@ -35,7 +35,6 @@ namespace UnityEngine
 		internal Vector3 Min { get { return transform.position - Half; } }
 		internal Vector3 Max { get { return transform.position + Half; } }
 		internal Vector3 Half { get { Vector3 tempScale = transform.lossyScale; return new Vector3(Mathf.Abs(tempScale.x), Mathf.Abs(tempScale.y), Mathf.Abs(tempScale.z)) / 2; } }
-		internal bool Live { get { return enabled && !mDestroyed && gameObject.activeInHierarchy && Engine.mObjects.Contains(gameObject); } }
 
 		/// <summary>
 		/// Whether this box, moved to aCentre, overlaps aOther by more than touching.
@@ -183,9 +182,10 @@ namespace UnityEngine
 			List<Collider> tempFound = new List<Collider>();
 			foreach (GameObject tempObject in Engine.mObjects)
 			{
+				if (!tempObject.activeInHierarchy) continue;
 				foreach (Collider tempCollider in tempObject.GetComponents<Collider>())
 				{
-					if (tempCollider.Live) tempFound.Add(tempCollider);
+					if (tempCollider.enabled) tempFound.Add(tempCollider);
 				}
 			}
 			return tempFound;
