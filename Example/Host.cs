@@ -95,6 +95,8 @@ public class Host
 		string[] tempWords = aLine.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (tempWords.Length == 0) return string.Empty;
 		Func<int, float> tempNumber = (int aIndex) => float.Parse(tempWords[aIndex], CultureInfo.InvariantCulture);
+		// A name is the rest of the line, spaces and all.
+		string tempName = string.Join(" ", tempWords, 1, tempWords.Length - 1);
 		try
 		{
 			switch (tempWords[0])
@@ -115,7 +117,7 @@ public class Host
 					Steer(() => Vector2Distance(s_InputManager.GetInstance.GetCrosshairPosition(), tempPoint) < 0.5f, () => tempPoint, null);
 					break;
 				case "aim":
-					GameObject tempTarget = Target(tempWords[1]);
+					GameObject tempTarget = Target(tempName);
 					Func<Vector3> tempCentre = () => tempTarget.transform.position;
 					Func<Vector2> tempScreen = () =>
 					{
@@ -124,11 +126,11 @@ public class Host
 					};
 					if (!Steer(() => s_InputManager.GetInstance.GetRayCastObject == tempTarget, tempScreen, tempCentre))
 					{
-						tempOut.AppendLine("aim: " + tempWords[1] + " not reached");
+						tempOut.AppendLine("aim: " + tempName + " not reached");
 					}
 					break;
 				case "send": Target(tempWords[1]).SendMessage(tempWords[2]); Frame(); break;
-				case "show": tempOut.Append(Show(Target(tempWords[1]))); break;
+				case "show": tempOut.Append(Show(Target(tempName))); break;
 				default: tempOut.AppendLine("unknown command: " + tempWords[0]); break;
 			}
 		}
@@ -170,7 +172,14 @@ public class Host
 		}
 		tempOut.AppendLine("  enabled: " + string.Join(", ", tempParts));
 		if (aObject.light != null) tempOut.AppendLine("  light " + (aObject.light.enabled ? "on" : "off"));
-		if (aObject.renderer != null) tempOut.AppendLine("  renderer " + (aObject.renderer.enabled ? "on" : "off") + ", colour " + aObject.renderer.material.color);
+		if (aObject.renderer != null)
+		{
+			Material tempMaterial = aObject.renderer.material;
+			MovieTexture tempMovie = tempMaterial.mainTexture as MovieTexture;
+			tempOut.AppendLine("  renderer " + (aObject.renderer.enabled ? "on" : "off") + ", colour " + tempMaterial.color
+				+ (tempMaterial.mainTexture == null ? "" : ", texture " + tempMaterial.mainTexture.name + (tempMovie != null && tempMovie.isPlaying ? " (playing)" : ""))
+				+ ", tiling " + tempMaterial.mainTextureScale);
+		}
 		if (aObject.collider != null) tempOut.AppendLine("  collider " + (aObject.collider.enabled ? "on" : "off"));
 		if (aObject.audio != null) tempOut.AppendLine("  audio " + (aObject.audio.isPlaying ? "playing" : "stopped") + (aObject.audio.mute ? ", muted" : ""));
 		if (aObject.GetComponent<ParticleEmitter>() != null) tempOut.AppendLine("  particles " + (aObject.GetComponent<ParticleEmitter>().emit ? "emitting" : "off") + ", size " + aObject.GetComponent<ParticleEmitter>().maxSize.ToString("F2"));

@@ -134,7 +134,13 @@ public class Scene
 
 	private void BuildIntro()
 	{
+		// A closed house, so that every ray meets a wall.
 		Make("Floor", null, V(0, -0.5f, 0), V(60, 1, 60));
+		Make("Ceiling", null, V(0, 6.5f, 0), V(60, 1, 60));
+		Make("WallEast", null, V(21.5f, 3, 0), V(1, 6, 48));
+		Make("WallWest", null, V(-21.5f, 3, 0), V(1, 6, 48));
+		Make("WallFront", null, V(0, 3, 23.5f), V(42, 6, 1));
+		Make("WallBack", null, V(0, 3, -23.5f), V(42, 6, 1));
 		BuildPlayer();
 
 		// Job 4: a ball to grab, carry, drop and throw.
@@ -315,7 +321,7 @@ public class Scene
 
 		// Job 19: the heart on a pedestal, between four wedges; the win point is fixed at
 		// (-4, 3.5, 13), which one wedge step and one weight reach.
-		GameObject tempHeart = Puzzle<s_PuzzleHeartBalance>("HeartPuzzle", V(-4, 1, 13.5f), V(4, 2, 4), V(-4, 4.5f, 9.5f), 20);
+		GameObject tempHeart = Puzzle<s_PuzzleHeartBalance>("HeartPuzzle", V(-4, 1, 13.5f), V(4, 2, 4), V(-4, 5.5f, 8), 30);
 		Part("Wedge1", tempHeart, V(-4, 2.25f, 12), V(0.6f, 0.5f, 0.6f));
 		Part("Wedge2", tempHeart, V(-6, 2.25f, 13.5f), V(0.6f, 0.5f, 0.6f));
 		Part("Wedge3", tempHeart, V(-4, 2.25f, 15), V(0.6f, 0.5f, 0.6f));
@@ -349,21 +355,21 @@ public class Scene
 		tempFishScript.mResultObject.SetActive(false);
 		GameObject tempTrail = new GameObject("Trail");
 		tempTrail.transform.position = V(0, 0, 7.8f);
-		Resources.Register("Trail", tempTrail);
 		tempFishScript.mMotionTrailPrefab = tempTrail;
 
-		// Job 21: the pole above, the hook on its rope, and the key on the ground under it; the
-		// puzzle is not scaled, since the hook and the pole are moved in its local space.
-		GameObject tempFishing = Puzzle<s_FishingPuzzle>("FishingPuzzle", V(9, 1.5f, 7.5f), Vector3.one, V(9, 2, 3), 0);
+		// Job 21: the pole above, the hook on its rope hanging from it, and the key on the ground
+		// further on, where the pole is dragged; neither the puzzle nor the pole is scaled, since
+		// the hook and the pole are moved in their parents' local space.
+		GameObject tempFishing = Puzzle<s_FishingPuzzle>("FishingPuzzle", V(9, 1, 9.5f), Vector3.one, V(9, 2, 3), 0);
 		s_FishingPuzzle tempFishingScript = tempFishing.GetComponent<s_FishingPuzzle>();
-		tempFishingScript.mFishingPole = Part("Pole", tempFishing, V(9, 3.5f, 6), V(0.3f, 0.5f, 0.3f));
+		tempFishingScript.mFishingPole = Part("Pole", tempFishing, V(9, 3.6f, 6), Vector3.one);
 		tempFishingScript.mFishingPole.tag = "PuzzleFishingPole";
-		tempFishingScript.mHook = Part("Hook", tempFishing, V(9, 1.9f, 6), Vector3.one);
+		tempFishingScript.mHook = Part("Hook", tempFishingScript.mFishingPole, V(9, 2.1f, 6), Vector3.one);
 		tempFishingScript.mHook.collider.isTrigger = true;
 		tempFishingScript.mHook.AddComponent<Rigidbody>().isKinematic = true;
 		tempFishingScript.mHook.AddComponent<s_Hook>();
-		tempFishingScript.mRope = Make("Rope", tempFishing, V(9, 2.7f, 6), V(0.05f, 1.6f, 0.05f), "Untagged", false);
-		Part("FishKey", tempFishing, V(9, 0.25f, 6), V(0.5f, 0.5f, 0.5f)).tag = "Fishable";
+		tempFishingScript.mRope = Make("Rope", tempFishingScript.mFishingPole, V(9, 2.85f, 6), V(0.05f, 1.5f, 0.05f), "Untagged", false);
+		Part("FishKey", tempFishing, V(9, 0.25f, 7.5f), V(0.5f, 0.5f, 0.5f)).tag = "Fishable";
 		Find("FishKey").AddComponent<Rigidbody>();
 
 		// Job 22: the stove, a gate for the lighter on itself, the pot's plate and the knob.

@@ -33,6 +33,7 @@ public class s_Hook : MonoBehaviour {
 			
 			return false;
 		}
+		mHitTag = null;
 		return true;
 	}
 	

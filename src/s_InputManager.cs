@@ -191,14 +191,22 @@ public class s_InputManager : MonoBehaviour
 		mShowCrosshair = false;
 	}
 
+	/// <summary>
+	/// The texture it replaces is kept only while the crosshair is centred; those set while it
+	/// follows the mouse (in a puzzle, the inventory or a menu) are passing ones.
+	/// </summary>
 	public void SetCrosshairTexture(Texture2D aTexture)
 	{
-		mPreviousCrosshairTexture = mCrosshairTexture;
+		if(!mUpdateCrosshair)
+		{
+			mPreviousCrosshairTexture = mCrosshairTexture;
+		}
 		mCrosshairTexture = aTexture;
 	}
 
 	/// <summary>
-	/// Back to the texture before the last one set.
+	/// Back to the texture before the last one set while the crosshair was centred, which is the
+	/// one from before focusing on a puzzle.
 	/// </summary>
 	public void SetCrosshairPreviousTexture()
 	{

@@ -275,6 +275,7 @@ public class s_PauseMenu : MonoBehaviour
 
 		s_InputManager.GetInstance.SetCrosshairToScreenCenter();
 
+		StopAllCoroutines();
 		StartCoroutine(FadeOut());
 		return null;
 	}

@@ -748,10 +748,11 @@ public class s_Player : MonoBehaviour
         // Incremented only after layout, because the layout above indexes with the pre-add size.
         ++mCurrentInventorySize;
 
-        // Notes stay in the scene and enable their own display. Other items are removed from the
-        // world.
+        // Notes stay in the scene, no longer takable, and enable their own display. Other items
+        // are removed from the world.
         if (tempNew.GetComponent<s_Note>() != null)
         {
+            tempNew.tag = "Untagged";
             tempNew.GetComponent<s_Note>().enabled = true;
             s_InputManager.GetInstance.HideCrosshair();
 

@@ -51,8 +51,9 @@ public class s_FishingPuzzle : IPuzzle {
 		}
 
 		float mouseScrollY = Input.GetAxis("Mouse ScrollWheel");
-		// Checks for the win every frame, even without scrolling, whenever the hook could move up.
-		if(mHookScript.checkForCollision(mScrollSensitivity, Vector3.up)){
+		// Checks for the win every frame, even without scrolling, whenever something is right
+		// above the hook.
+		if(!mHookScript.checkForCollision(mScrollSensitivity, Vector3.up)){
 			CheckWin();
 		}
 		if(mouseScrollY > 0) {

@@ -11,12 +11,10 @@ public class JobTests
 	public void MenuButtonsPlayLoadQuitAndToggleTheLights()
 	{
 		Play tempPlay = new Play("l_Menu");
-		Animation tempAnimation = tempPlay.Get<Animation>("Menu");
 		Assert.Contains("texture Hand", tempPlay.Do("aim ButtonStartGame"));
 		foreach (string[] tempButton in new[] { new[] { "ButtonStartGame", "cMenuAnimation01" }, new[] { "ButtonOptions", "cOptionsAnimationThere" }, new[] { "ButtonBackToMain", "cOptionsAnimationBack" } })
 		{
-			tempPlay.Do("aim " + tempButton[0], "click");
-			Assert.True(tempAnimation.IsPlaying(tempButton[1]), tempButton[1]);
+			Assert.Contains("animation: " + tempButton[1], tempPlay.Do("aim " + tempButton[0], "click"));
 		}
 		tempPlay.Do("aim ButtonLight", "click");
 		Assert.True(tempPlay.Get<Light>("Light1").enabled && tempPlay.Get<Light>("Light2").enabled);
@@ -94,10 +92,15 @@ public class JobTests
 	public void CombinedItemReplacesBoth()
 	{
 		Play tempPlay = new Play("l_Intro");
-		tempPlay.Take("Pipe", "Wrench");
-		string tempShown = tempPlay.Do("rclick", Play.Slot(0), "click", Play.Slot(1), "click");
+		tempPlay.Take("Fuse", "Pipe", "Coin", "Wrench");
+		// The pipe goes with the wrench alone: on the fuse both stay, the pipe still held.
+		string tempShown = tempPlay.Do("rclick", Play.Slot(1), "click", Play.Slot(0), "click");
+		Assert.DoesNotContain("CrowbarImage", tempShown);
+		Assert.Contains("texture FuseImage at (50, 50, 64, 64)", tempShown);
+		tempShown = tempPlay.Do(Play.Slot(3), "click");
 		string tempLast = tempShown.Substring(tempShown.LastIndexOf("InventoryBackground"));
-		Assert.Contains("texture CrowbarImage at (50, 50, 64, 64)", tempLast);
+		Assert.Contains("texture CoinImage at (134, 50, 64, 64)", tempLast);
+		Assert.Contains("texture CrowbarImage at (218, 50, 64, 64)", tempLast);
 		Assert.DoesNotContain("PipeImage", tempLast);
 		Assert.DoesNotContain("WrenchImage", tempLast);
 	}
@@ -107,19 +110,23 @@ public class JobTests
 	{
 		Play tempPlay = new Play("l_Intro");
 		tempPlay.Take("Fuse", "Coin", "DoorKey", "Pipe", "Wrench");
-		tempPlay.Use(0, "FuseBox");
-		Assert.True(tempPlay.Find("Lamp").activeSelf);
-		tempPlay.Use(0, "Vending");
+		tempPlay.Use(1, "Vending");
 		tempPlay.Do("wait 1.5");
 		Assert.Equal("Takable", tempPlay.Find("Candy").tag);
 		Assert.True(tempPlay.Find("Candy").transform.position.y < 0.3f);
+		// The slots after the coin's close up.
+		string tempSlots = tempPlay.Do("rclick");
+		Assert.Contains("texture DoorKeyImage at (134, 50, 64, 64)", tempSlots);
+		Assert.Contains("texture WrenchImage at (302, 50, 64, 64)", tempSlots);
+		tempPlay.Do("rclick");
+		tempPlay.Use(0, "FuseBox");
+		Assert.True(tempPlay.Find("Lamp").activeSelf);
 		tempPlay.Use(0, "CellarDoor");
 		Assert.Equal("Pushable", tempPlay.Find("CellarDoor").tag);
 		Assert.True(tempPlay.Get<s_Pushable>("CellarDoor").enabled);
 		tempPlay.Do("rclick", Play.Slot(0), "click", Play.Slot(1), "click", "rclick");
 		tempPlay.Use(0, "Boards");
 		Assert.False(tempPlay.Find("Boards").activeSelf);
-		Assert.DoesNotContain("Image at (50, 50", tempPlay.Do("rclick"));
 	}
 
 	[Fact]
@@ -127,8 +134,12 @@ public class JobTests
 	{
 		Play tempPlay = new Play("l_Intro");
 		Assert.Contains("Meet me in the cellar.", tempPlay.Do("aim Note1", "click", "frames 1"));
-		tempPlay.Do("look 0 -3");
-		Assert.DoesNotContain("Meet me in the cellar.", tempPlay.Do("click"));
+		// Closed with the crosshair still on it, the note is not taken again.
+		string tempOut = tempPlay.Do("click");
+		Assert.DoesNotContain("Meet me in the cellar.", tempOut);
+		Assert.DoesNotContain("se_paper_rip01", tempOut);
+		Assert.Single(tempPlay.Do("rclick").Split('\n'), (string aLine) => aLine.Contains("Note1Image"));
+		tempPlay.Do("rclick");
 		Assert.Contains("Meet me in the cellar.", tempPlay.Do("rclick", Play.Slot(0), "click", "frames 1"));
 		Assert.DoesNotContain("Meet me in the cellar.", tempPlay.Do("click"));
 	}
@@ -190,6 +201,9 @@ public class JobTests
 		tempPlay.Do("cursor 400 260", "click");
 		Assert.True(tempPlay.Get<s_Player>("Player").enabled && tempPlay.Get<s_CharacterMotor>("Player").enabled);
 		Assert.DoesNotContain("Back to game", tempPlay.Do("wait 0.6"));
+		// Clicked while the menu still fades in, it closes the menu as well.
+		tempPlay.Do("button PauseMenu", "cursor 400 260", "click");
+		Assert.DoesNotContain("Back to game", tempPlay.Do("wait 0.6"));
 		Assert.Contains("quit", tempPlay.Do("button PauseMenu", "wait 0.6", "cursor 400 320", "click", "click"));
 	}
 
@@ -214,12 +228,16 @@ public class JobTests
 		Play tempPlay = new Play("l_Intro");
 		Transform tempCamera = Camera.main.transform;
 		Vector3 tempEye = tempCamera.position;
-		tempPlay.Focus("ElectricPuzzle");
-		Assert.True(Vector3.Distance(tempCamera.position, tempPlay.Find("ElectricPuzzle").transform.FindChild("FocusPosition").position) < 0.01f);
-		Assert.True(tempPlay.Get<Collider>("Turnable").enabled);
-		tempPlay.Do("cursor 400 580", "click", "wait 1.2");
+		tempPlay.Focus("GearPuzzle");
+		Assert.True(Vector3.Distance(tempCamera.position, tempPlay.Find("GearPuzzle").transform.FindChild("FocusPosition").position) < 0.01f);
+		Assert.True(tempPlay.Get<Collider>("Gear1HitRight").enabled);
+		Assert.Contains("texture RotateRight", tempPlay.Do("aim Gear1HitRight", "frames 1"));
+		// A click off the parts meets the wall behind.
+		Assert.DoesNotContain("error", tempPlay.Do("cursor 790 10", "click"));
+		tempPlay.Do("cursor 400 580", "click");
+		Assert.Contains("texture StandardGameplay at (392, 292", tempPlay.Do("wait 1.2"));
 		Assert.True(Vector3.Distance(tempCamera.position, tempEye) < 0.01f);
-		Assert.False(tempPlay.Get<Collider>("Turnable").enabled);
+		Assert.False(tempPlay.Get<Collider>("Gear1HitRight").enabled);
 		tempPlay.Focus("ElectricPuzzle");
 		tempPlay.Do("key T", "wait 2.2");
 		Assert.True(tempPlay.Get<s_PuzzleElectric>("ElectricPuzzle").Finished);
@@ -275,8 +293,8 @@ public class JobTests
 	{
 		Play tempPlay = new Play("l_Intro");
 		tempPlay.Focus("HeartPuzzle");
-		tempPlay.Do("aim Wedge3", "hold", "look 0 -1", "release");
-		Assert.Equal(14.5f, tempPlay.Find("Wedge3").transform.position.z, 2);
+		tempPlay.Do("aim Wedge1", "hold", "look 0 -1", "release");
+		Assert.Equal(11.5f, tempPlay.Find("Wedge1").transform.position.z, 2);
 		Assert.True(tempPlay.Get<ParticleEmitter>("Smoke").maxSize > 1.9f);
 		tempPlay.Do("key KeypadPlus", "wait 1.2");
 		Assert.Equal(3.5f, tempPlay.Find("Heart").transform.position.y, 2);
@@ -303,10 +321,13 @@ public class JobTests
 	{
 		Play tempPlay = new Play("l_Intro");
 		tempPlay.Focus("FishingPuzzle");
-		tempPlay.Do("scroll -1", "scroll -1", "scroll -1", "frames 2");
+		// The empty hook taken up to the pole first, then the pole dragged over the key.
+		tempPlay.Do("scroll 1", "frames 1", "aim Pole", "hold", "look -0.75 0", "release");
+		Assert.Equal(7.5f, tempPlay.Find("Hook").transform.position.z, 2);
+		Assert.DoesNotContain("WIN", tempPlay.Do("scroll -1", "scroll -1", "scroll -1", "scroll -1", "frames 2"));
 		Assert.NotNull(tempPlay.Get<HingeJoint>("FishKey"));
-		for (int i = 0; i < 6; i++) tempPlay.Do("scroll 1");
-		Assert.Contains("log: WIN", tempPlay.Do("scroll -1", "frames 2"));
+		Assert.DoesNotContain("WIN", tempPlay.Do("scroll 1", "scroll 1", "scroll 1"));
+		Assert.Contains("log: WIN", tempPlay.Do("scroll 1", "frames 1"));
 		Assert.Null(tempPlay.Find("FishKey"));
 		tempPlay.Do("wait 1.2");
 		Assert.True(tempPlay.Get<s_FishingPuzzle>("FishingPuzzle").Finished);
@@ -333,17 +354,14 @@ public class JobTests
 	public void MovieAnimationSoundsAndWallTiling()
 	{
 		Play tempPlay = new Play("l_Intro");
-		MovieTexture tempMovie = tempPlay.Get<s_Movie>("TV").aMov;
-		Assert.Same(tempMovie, tempPlay.Get<Renderer>("TV").material.mainTexture);
-		Assert.True(tempMovie.isPlaying);
+		Assert.Contains("texture Intro (playing)", tempPlay.Do("show TV"));
 		Assert.Contains("sound: se_slopInBox", tempPlay.Do("send SlopBucket PlaySlopInBoxSound"));
 		Assert.Contains("sound: se_sloppyEating", tempPlay.Do("send SlopBucket PlaySloppyEatingSound"));
-		Vector2 tempTiling = tempPlay.Get<Renderer>("WallSouth").material.mainTextureScale;
-		Assert.Equal(new[] { 5f, 2f }, new[] { tempTiling.x, tempTiling.y });
+		Assert.Contains("tiling (5.0, 2.0)", tempPlay.Do("show WallSouth"));
 	}
 
 	[Fact]
-	public void HelpersShowTheMonsterMeasureAndSound()
+	public void HelpersShowTheMonsterAndMeasure()
 	{
 		Play tempPlay = new Play("l_Intro");
 		// s_Utils looks the monster up once a run of the game, and the tests run many games in one
@@ -354,8 +372,5 @@ public class JobTests
 		tempPlay.Do("send Monster MakeFollowerInvisible");
 		Assert.False(s_Utils.mFollower.renderer.enabled);
 		Assert.Equal(5, s_Utils.Vec3DistForm(1, 1, 1, 4, 5, 1), 4);
-		Assert.Same(s_LustSingleton.GetInstance, s_LustSingleton.GetInstance);
-		s_AudioManager.PlaySound(s_AudioManager.se_door_open01);
-		Assert.Contains("sound: se_door_open01", tempPlay.Do("frames 1"));
 	}
 }

@@ -9,6 +9,8 @@ namespace UnityEngine
 		public float y;
 
 		public Vector2(float aX, float aY) { x = aX; y = aY; }
+
+		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3

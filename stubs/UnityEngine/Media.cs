@@ -168,7 +168,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A clip plays for the length that the host gave it.
+	/// A clip plays for the length that the host gave it; each Play is recorded for the host.
 	/// </summary>
 	public class Animation : Behaviour
 	{
@@ -179,6 +179,7 @@ namespace UnityEngine
 
 		public void Play(string aName)
 		{
+			Engine.Record("animation: " + aName);
 			float tempLength;
 			if (mLengths.TryGetValue(aName, out tempLength)) mEnds[aName] = Time.time + tempLength;
 		}

@@ -14,9 +14,14 @@ namespace UnityEngine
 
 		private static bool IsNull(Object aObject) { return ReferenceEquals(aObject, null) || aObject.mDestroyed; }
 
-		// As in the engine, a destroyed object compares equal to null and is false as a bool.
+		// As in the engine, a destroyed object compares equal to null and is false as a bool; two
+		// objects, live or destroyed, are equal only when they are the same one.
 		public static implicit operator bool(Object aObject) { return !IsNull(aObject); }
-		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
+		public static bool operator ==(Object a, Object b)
+		{
+			if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return IsNull(a) && IsNull(b);
+			return ReferenceEquals(a, b);
+		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object aOther) { return aOther is Object && this == (Object)aOther; }
 		public override int GetHashCode() { return base.GetHashCode(); }
