@@ -326,6 +326,12 @@ public class JobTests
 		Assert.Equal(7.5f, tempPlay.Find("Hook").transform.position.z, 2);
 		Assert.DoesNotContain("WIN", tempPlay.Do("scroll -1", "scroll -1", "scroll -1", "scroll -1", "frames 2"));
 		Assert.NotNull(tempPlay.Get<HingeJoint>("FishKey"));
+		// Pushed into the floor, the key is let go and lies on it; then it is hooked again.
+		tempPlay.Do("scroll -1", "scroll -1", "wait 1");
+		Assert.Null(tempPlay.Get<HingeJoint>("FishKey"));
+		Assert.Equal(0.25f, tempPlay.Find("FishKey").transform.position.y, 2);
+		tempPlay.Do("scroll 1", "scroll 1", "scroll -1", "frames 2");
+		Assert.NotNull(tempPlay.Get<HingeJoint>("FishKey"));
 		Assert.DoesNotContain("WIN", tempPlay.Do("scroll 1", "scroll 1", "scroll 1"));
 		Assert.Contains("log: WIN", tempPlay.Do("scroll 1", "frames 1"));
 		Assert.Null(tempPlay.Find("FishKey"));

@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One fixed step: gravity and forces, the frozen axes, then the move, coming to rest on top
-		/// of the boxes it falls onto.
+		/// of the boxes it falls onto or into, where their top lies below its centre.
 		/// </summary>
 		internal void Step(float aDelta)
 		{
@@ -130,10 +130,9 @@ namespace UnityEngine
 			Collider tempOwn = collider;
 			if (tempOwn != null && !tempOwn.isTrigger && velocity.y < 0)
 			{
-				float tempBottom = tempOwn.Min.y;
 				foreach (Collider tempOther in tempOwn.Blockers(tempNext))
 				{
-					if (tempOther.Max.y <= tempBottom + 1e-3f)
+					if (tempOther.Max.y <= tempOwn.transform.position.y)
 					{
 						tempNext.y = tempOther.Max.y + tempOwn.Half.y;
 						velocity.y = 0;
