@@ -155,7 +155,7 @@ public class Scene
 		tempPipe.mResultDescription = "A pipe and a wrench, taped together.";
 		tempPipe.mResultImage = Image("CrowbarImage");
 		Item<s_Takable>("Coin", "Coin", V(5.5f, 1.8f, 1));
-		Item<s_Takable>("DoorKey", "Door Key", V(5.5f, 1.8f, 2));
+		Item<s_Takable>("DoorKey", "Door Key", V(5.5f, 1.8f, 2)).mItemDescription = "A heavy iron key on a loop of string. Its paper tag reads CELLAR, and someone has scratched a warning under it.";
 		Item<s_Takable>("Pot", "Pot", V(5.5f, 1, -2));
 		Item<s_Takable>("Lighter", "Lighter", V(5.5f, 1, -1));
 		Item<s_Takable>("Knife", "Knife", V(5.5f, 1, 0));
@@ -173,7 +173,7 @@ public class Scene
 		Resources.Register("Note", tempNotePrefab);
 
 		// Job 9: texts high on the right-hand wall.
-		Text(Make("Painting", null, V(5.5f, 3.2f, 0), V(0.2f, 1, 1.5f)), "An old painting of the house.");
+		Text(Make("Painting", null, V(5.5f, 3.2f, 0), V(0.2f, 1, 1.5f)), "An old painting of the house as it stood a hundred years ago: the same porch, the same crooked chimney, and in the attic window a pale face that nobody in the family could ever put a name to.");
 		Text(Make("Poster", null, V(5.5f, 3.2f, 2), V(0.2f, 1, 1)), "WANTED");
 
 		// Job 7: the gates on the left, and the locked door behind.

@@ -24,10 +24,7 @@ public static class s_AudioManager
 
     public static AudioClip se_static01         = (AudioClip)Resources.Load("Audio/se_static01");
     public static AudioClip se_static02         = (AudioClip)Resources.Load("Audio/se_static02");
-	/// <summary>
-	/// This loads the same file as se_static02, so both fields play identical audio.
-	/// </summary>
-	public static AudioClip se_static03			= (AudioClip)Resources.Load("Audio/se_static02");
+	public static AudioClip se_static03			= (AudioClip)Resources.Load("Audio/se_static03");
 	public static AudioClip se_static04			= (AudioClip)Resources.Load("Audio/se_static04");
 	public static AudioClip se_static05			= (AudioClip)Resources.Load("Audio/se_static05");
 	public static AudioClip se_static06			= (AudioClip)Resources.Load("Audio/se_static06");

@@ -93,7 +93,8 @@ public class s_PauseMenu : MonoBehaviour
 			// Stops any running fade so a fast reopen or close does not leave two fades fighting
 			// over the alpha.
 			StopAllCoroutines();
-			if(mEnabled)
+			// Closes only while the menu still holds the player; during its fade-out it opens again.
+			if(mEnabled && !GetComponent<CharacterController>().enabled)
 			{
 				BackToGame();
 			}

@@ -578,7 +578,11 @@ public class s_Player : MonoBehaviour
 
             // Inventory items can also be used on gates while focused. The same
             // consume-and-relayout rule as in movement applies.
-            s_Gate gateScript = s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_Gate>();
+            s_Gate gateScript = null;
+            if (s_InputManager.GetInstance.GetRayCastObject != null)
+            {
+                gateScript = s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_Gate>();
+            }
             if (gateScript != null && gateScript.Activate())
             {
                 gateScript.mIsAlreadyUnlocked = true;
@@ -864,7 +868,8 @@ public class s_Player : MonoBehaviour
 
         if (mCurrentNameGUITime < mMaxNameGUITime)
         {
-            mCurrentNameGUITime += Time.deltaTime;
+            // OnGUI can run several times per frame; only the repaint adds deltaTime.
+            if (Event.current.type == EventType.Repaint) mCurrentNameGUITime += Time.deltaTime;
             GUI.Label(mNameGUIRect, mItemNameGUI, mStyle);
         }
     }

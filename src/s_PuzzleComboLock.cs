@@ -22,7 +22,7 @@ public class s_PuzzleComboLock : IPuzzle {
 		
 		if(s_InputManager.GetInstance.GetClickOnce)
 		{
-			if(s_InputManager.GetInstance.GetRayCastObject.name.Contains(mButtonPre))
+			if(s_InputManager.GetInstance.GetRayCastObject != null && s_InputManager.GetInstance.GetRayCastObject.name.Contains(mButtonPre))
 			{
 				int index = ParseName(s_InputManager.GetInstance.GetRayCastObject.name);
 				ChangeNumber(index);

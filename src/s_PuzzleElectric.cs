@@ -16,6 +16,7 @@ public class s_PuzzleElectric : IPuzzle {
 
 	private float mCurrentTimer;
 	private List<GameObject> mSources;
+	private List<GameObject> mOnPath = new List<GameObject>();
 	private GameObject[,] mPieces;
 	private int mElectricAtEnd;
 	private bool mFirstSparks;
@@ -89,7 +90,7 @@ public class s_PuzzleElectric : IPuzzle {
 		//Win Condition/Lose Condition
 		if(s_InputManager.GetInstance.GetClickOnce)
 		{
-			if(s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_ElectricTurnable>() != null)
+			if(s_InputManager.GetInstance.GetRayCastObject != null && s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_ElectricTurnable>() != null)
 			{
 				s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_ElectricTurnable>().Turn();
 				s_AudioManager.PlaySound(s_AudioManager.se_electric_zap);
@@ -98,8 +99,8 @@ public class s_PuzzleElectric : IPuzzle {
 			}
 		}
 
-		//TEST WIN
-		if(Input.GetKeyDown(KeyCode.T))
+		//TEST WIN, in development builds only
+		if(Debug.isDebugBuild && Input.GetKeyDown(KeyCode.T))
 		{
 			Win ();
 		}
@@ -120,6 +121,7 @@ public class s_PuzzleElectric : IPuzzle {
 	{
 		DisableSparks();
 		mElectricAtEnd = 0;
+		mOnPath.Clear();
 		for (int i = 0; i < mSources.Count; i++) 
 		{
 			int sourceX = mSources[i].GetComponent<s_ElectricSource>().mXLoc;
@@ -295,6 +297,13 @@ public class s_PuzzleElectric : IPuzzle {
 				(mPieces[aX,aY].GetComponent<s_ElectricTurnable>().mDown && aFrom == Direction.eDown) ||
 				(mPieces[aX,aY].GetComponent<s_ElectricTurnable>().mLeft && aFrom == Direction.eLeft))
 			{
+				// A piece already on this path closes a loop, which the current goes round safely.
+				if(mOnPath.Contains(mPieces[aX,aY]))
+				{
+					return true;
+				}
+				mOnPath.Add(mPieces[aX,aY]);
+
 				if(mPieces[aX,aY].GetComponent<s_ElectricTurnable>().mUp && aFrom != Direction.eUp)
 				{
 					if(mOutputPath)
@@ -361,6 +370,7 @@ public class s_PuzzleElectric : IPuzzle {
 			}
 			return false;
 		}
+		mOnPath.Remove(mPieces[aX,aY]);
 		return true;
 
 	}

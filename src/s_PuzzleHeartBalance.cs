@@ -167,9 +167,9 @@ public class s_PuzzleHeartBalance : IPuzzle
 	void WeightManipulation()
 	{
 		if(Input.GetKeyDown(KeyCode.KeypadPlus)) {
-			// The test uses <= 3, so the weight can reach 4; the >= 1 test below keeps it from
-			// going under 0.
-			if(mWeight <= mMaxWeights) {
+			// The weight goes from 0 to 3: the < 3 test here keeps it from going over 3, and the
+			// >= 1 test below keeps it from going under 0.
+			if(mWeight < mMaxWeights) {
 				mWeight++;
 			}
 		} 
@@ -182,12 +182,12 @@ public class s_PuzzleHeartBalance : IPuzzle
 
 	void CheckConstraints()
 	{
-		// These cached positions are read before clamping, so the heart uses the unclamped values
-		// for this frame.
-		mWedge1ZPosition = mWedge1.transform.position.z;
-		mWedge2XPosition = mWedge2.transform.position.x;
-		mWedge3ZPosition = mWedge3.transform.position.z;
-		mWedge4XPosition = mWedge4.transform.position.x;
+		// These cached positions are read clamped, so the heart uses the clamped values for this
+		// frame too.
+		mWedge1ZPosition = Mathf.Clamp(mWedge1.transform.position.z, mWedge1FrontConstraint, mWedge1BackConstraint);
+		mWedge2XPosition = Mathf.Clamp(mWedge2.transform.position.x, mWedge2LeftConstraint, mWedge2RightConstraint);
+		mWedge3ZPosition = Mathf.Clamp(mWedge3.transform.position.z, mWedge3FrontConstraint, mWedge3BackConstraint);
+		mWedge4XPosition = Mathf.Clamp(mWedge4.transform.position.x, mWedge4LeftConstraint, mWedge4RightConstraint);
 
 		if(mWedge1ZPosition <= mWedge1FrontConstraint) {
 			mWedge1.transform.position = new Vector3(mWedge1.transform.position.x, mWedge1.transform.position.y, mWedge1FrontConstraint);

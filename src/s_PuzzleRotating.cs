@@ -73,9 +73,9 @@ public class s_PuzzleRotating : IPuzzle
 		StartCoroutine(UpdateCrosshair());
         if (s_InputManager.GetInstance.GetClickOnce)
         {
-			// The click that caused a loss is swallowed and the flag is cleared, so the next click
-			// is handled normally.
-			if(!mLost)
+			// A click on the frame a loss is found is swallowed while the gears snap back, and so
+			// is one with nothing under the cursor.
+			if(!mLost && s_InputManager.GetInstance.GetRayCastObject != null)
 			{
 				RotateGear1();
 				RotateGear2();
@@ -83,9 +83,10 @@ public class s_PuzzleRotating : IPuzzle
 				RotateGear4();
 				RotateGear5();
 			}
-			if(mLost)
-				mLost = false;
         }
+		// Cleared whether or not a click came, so the next click is handled normally.
+		if(mLost)
+			mLost = false;
 		}
 
 
@@ -147,8 +148,6 @@ public class s_PuzzleRotating : IPuzzle
     /// </summary>
     void RotateGear1()
     {
-        // This dereferences the raycast object without a null check, and the click path reaches it
-        // when nothing is under the cursor.
         if (s_InputManager.GetInstance.GetRayCastObject.gameObject.name == "Gear1HitLeft")
         {
             RotateCounterClockwise(mGear1);

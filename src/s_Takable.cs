@@ -49,14 +49,14 @@ public class s_Takable : MonoBehaviour
         float calcHeight = mSize.y;
         bool isWordWrapped = false;
 
-        // For each 200 pixels over the limit, another line of height is added and the width
-        // shrinks. Note that mStyle is shared, so setting wordWrap changes it for every user.
-        while (mSize.x > 200)
+        // For each 200 pixels over the limit, another line of height is added and the width is
+        // held at 200. Note that mStyle is shared, so setting wordWrap changes it for every user.
+        while (calcWidth > 200)
         {
             mStyle.wordWrap = true;
             mSize.y += calcHeight;
             calcWidth -= 200;
-			mSize.x -= calcWidth;
+			mSize.x = 200;
         }
 
 

@@ -27,9 +27,9 @@ public class s_Text : MonoBehaviour {
 	{
 		if(mEnabled)
 		{
-			// OnGUI can run several times per frame, each adding deltaTime, so the text may leave
-			// sooner than mTimeOnScreen.
-			mCurrentTime += Time.deltaTime;
+			// OnGUI can run several times per frame; only the repaint adds deltaTime, so the text
+			// stays for mTimeOnScreen.
+			if(Event.current.type == EventType.Repaint) mCurrentTime += Time.deltaTime;
 
 			if(mCurrentTime >= mTimeOnScreen)
 			{
@@ -53,7 +53,7 @@ public class s_Text : MonoBehaviour {
 		bool mIsWrongSize = false;
 
 		// making the text longer if the text is getting too big
-		while(mSize.x > Screen.width - 40)
+		while(mSizeXValue > Screen.width - 40)
 		{
 			mStyle.wordWrap = true;
 			mIsWrongSize = true;
@@ -61,7 +61,7 @@ public class s_Text : MonoBehaviour {
 			mSize.y += mSizeYValue;
 			
 			mSizeXValue -= Screen.width - 40;
-			mSize.x -=mSizeXValue;
+			mSize.x = Screen.width - 40;
 		}
 
 		if(mIsWrongSize)

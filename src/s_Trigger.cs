@@ -34,9 +34,6 @@ public class s_Trigger : MonoBehaviour {
 		{
 			mCanTrigger = false;
 			StartCoroutine(WaitSeconds());
-			// The flag is restored in the same frame the coroutine starts, so a re-entry during
-			// the wait starts another delayed run.
-			mCanTrigger = true;
 		}
 	}
 
@@ -64,6 +61,9 @@ public class s_Trigger : MonoBehaviour {
 		{
 			StartCoroutine(JumpScare());
 		}
+
+		// A re-entry during the wait starts nothing; with the once option the zone stays spent.
+		mCanTrigger = !mTriggerOnlyOnce;
 	}
 
 	private void PlaySound()

@@ -8,10 +8,10 @@ using System.Collections;
 public class s_Utils : MonoBehaviour {
 
 	/// <summary>
-	/// Looked up once when the class is first used; the follower calls below need an object named
-	/// "Monster" to exist by then.
+	/// Looked up by the follower calls below when not found yet, or gone with its level; they need
+	/// an object named "Monster" to exist by then.
 	/// </summary>
-	public static GameObject mFollower = GameObject.Find("Monster");
+	public static GameObject mFollower;
 	public static bool mIsRotating = true;
 	public static bool mCanClick = true;
 
@@ -59,11 +59,13 @@ public class s_Utils : MonoBehaviour {
 
 	public static void MakeFollowerInvisible()
 	{
+		if(mFollower == null) mFollower = GameObject.Find("Monster");
 		mFollower.renderer.enabled = false;
 	}
 	
 	public static void MakeFollowerVisible()
 	{
+		if(mFollower == null) mFollower = GameObject.Find("Monster");
 		mFollower.renderer.enabled = true;
 	}
 

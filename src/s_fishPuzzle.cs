@@ -86,7 +86,7 @@ public class s_FishPuzzle : IPuzzle {
 
 				mVisible = true;
 			}
-			if (s_InputManager.GetInstance.GetLeftMouseIsDown) 
+			if (s_InputManager.GetInstance.GetLeftMouseIsDown && s_InputManager.GetInstance.GetRayCastObject != null) 
 			{
 				if(s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_TraceLine>() != null)
 				{

@@ -83,8 +83,11 @@ public class JobTests
 		Play tempPlay = new Play("l_Intro");
 		Assert.Contains("label \"Fuse\"", tempPlay.Do("aim Fuse", "click"));
 		Assert.Null(tempPlay.Find("Fuse"));
+		tempPlay.Take("DoorKey");
 		Assert.Contains("texture FuseImage at (50, 50, 64, 64)", tempPlay.Do("rclick"));
 		Assert.Contains("label \"Fuse\\n\\nA fuse.\"", tempPlay.Do(Play.Slot(0)));
+		// The key's long description wraps, in a box tall enough for all its lines.
+		Assert.Contains("a warning under it.\" at (134, 114, 200, 240)", tempPlay.Do(Play.Slot(1)));
 		Assert.DoesNotContain("InventoryBackground", tempPlay.Do("rclick"));
 	}
 
@@ -148,7 +151,8 @@ public class JobTests
 	public void ClickedTextShowsForItsTimeOneAtATime()
 	{
 		Play tempPlay = new Play("l_Intro");
-		Assert.Contains("An old painting", tempPlay.Do("aim Painting", "click"));
+		// Wider than the screen, the painting's text wraps into three lines.
+		Assert.Contains("a name to.\" at (40, 500, 720, 48)", tempPlay.Do("aim Painting", "click"));
 		string tempShown = tempPlay.Do("aim Poster", "click");
 		Assert.DoesNotContain("An old painting", tempShown.Substring(tempShown.LastIndexOf("WANTED")));
 		Assert.DoesNotContain("WANTED", tempPlay.Do("wait 3.1"));
@@ -220,6 +224,12 @@ public class JobTests
 		Assert.Null(tempPlay.Find("ScareZone"));
 		Assert.Null(tempPlay.Find("Ghost"));
 		Assert.Null(tempPlay.Find("ScareSound"));
+
+		// A zone that only sounds, once, stays spent when walked into again.
+		Play tempSound = new Play("l_Intro");
+		tempSound.Get<s_Trigger>("ScareZone").mTriggerGameObject = false;
+		Assert.Contains("sound: se_breathing01", tempSound.Do("move 0 -1 0.5", "wait 1"));
+		Assert.DoesNotContain("se_breathing01", tempSound.Do("move 0 1 0.5", "wait 0.5", "move 0 -1 0.5", "wait 1"));
 	}
 
 	[Fact]
@@ -239,7 +249,7 @@ public class JobTests
 		Assert.True(Vector3.Distance(tempCamera.position, tempEye) < 0.01f);
 		Assert.False(tempPlay.Get<Collider>("Gear1HitRight").enabled);
 		tempPlay.Focus("ElectricPuzzle");
-		tempPlay.Do("key T", "wait 2.2");
+		tempPlay.Do("aim Turnable", "click", "wait 6.2");
 		Assert.True(tempPlay.Get<s_PuzzleElectric>("ElectricPuzzle").Finished);
 		tempPlay.Focus("ElectricPuzzle");
 		Assert.True(Vector3.Distance(tempCamera.position, tempEye) < 0.01f);
@@ -264,7 +274,8 @@ public class JobTests
 	{
 		Play tempPlay = new Play("l_Intro");
 		tempPlay.Focus("ElectricPuzzle");
-		Assert.Contains("sound: se_electric_lose", tempPlay.Do("wait 5"));
+		// T, the test win of a development build, does nothing in the game.
+		Assert.Contains("sound: se_electric_lose", tempPlay.Do("key T", "wait 5"));
 		Assert.False(tempPlay.Find("PowerLight").activeSelf);
 		tempPlay.Do("aim Turnable", "click");
 		Assert.True(tempPlay.Get<s_ElectricTurnable>("Turnable").mLeft && tempPlay.Get<s_ElectricTurnable>("Turnable").mRight);
@@ -369,14 +380,13 @@ public class JobTests
 	[Fact]
 	public void HelpersShowTheMonsterAndMeasure()
 	{
+		// The monster of a game played before is gone with its level; the new one is found.
+		new Play("l_Intro").Do("send Monster MakeFollowerVisible");
 		Play tempPlay = new Play("l_Intro");
-		// s_Utils looks the monster up once a run of the game, and the tests run many games in one
-		// process; the lookup is done again here, as on a first run.
-		s_Utils.mFollower = GameObject.Find("Monster");
 		tempPlay.Do("send Monster MakeFollowerVisible");
 		Assert.True(tempPlay.Get<Renderer>("Monster").enabled);
 		tempPlay.Do("send Monster MakeFollowerInvisible");
-		Assert.False(s_Utils.mFollower.renderer.enabled);
+		Assert.False(tempPlay.Get<Renderer>("Monster").enabled);
 		Assert.Equal(5, s_Utils.Vec3DistForm(1, 1, 1, 4, 5, 1), 4);
 	}
 }

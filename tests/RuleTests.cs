@@ -25,7 +25,39 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void GearsLoseOnThreeLosingCountsAndSwallowTheNextClick()
+	public void ElectricCurrentGoesRoundALoopSafely()
+	{
+		Play tempPlay = new Play("l_Intro");
+		// The straight piece made three-way, and the end and the stops right of it corners, so that
+		// the current from the source runs into a closed loop.
+		Object.Destroy(tempPlay.Get<s_ElectricEnd>("End"));
+		Object.Destroy(tempPlay.Get<s_ElectricStop>("Stop2"));
+		Object.Destroy(tempPlay.Get<s_ElectricStop>("Stop3"));
+		Turnable(tempPlay.Get<s_ElectricTurnable>("Turnable"), false, true, true, true);
+		Turnable(tempPlay.Find("End").AddComponent<s_ElectricTurnable>(), false, false, true, true);
+		Turnable(tempPlay.Find("Stop3").AddComponent<s_ElectricTurnable>(), true, false, false, true);
+		Turnable(tempPlay.Find("Stop2").AddComponent<s_ElectricTurnable>(), true, true, false, false);
+		tempPlay.Focus("ElectricPuzzle");
+		string tempOut = tempPlay.Do("wait 5");
+		Assert.Contains("sound: se_shock", tempOut);
+		Assert.DoesNotContain("se_electric_lose", tempOut);
+		Assert.DoesNotContain("error", tempOut);
+	}
+
+	private static void Turnable(s_ElectricTurnable aPiece, bool aUp, bool aRight, bool aDown, bool aLeft)
+	{
+		aPiece.mUp = aUp;
+		aPiece.mRight = aRight;
+		aPiece.mDown = aDown;
+		aPiece.mLeft = aLeft;
+		if (aPiece.transform.FindChild("Sparks") != null) return;
+		GameObject tempSparks = new GameObject("Sparks");
+		tempSparks.transform.parent = aPiece.transform;
+		tempSparks.AddComponent<ParticleEmitter>();
+	}
+
+	[Fact]
+	public void GearsLoseOnThreeLosingCountsAndTakeTheNextClick()
 	{
 		Play tempPlay = new Play("l_Intro");
 		tempPlay.Focus("GearPuzzle");
@@ -35,8 +67,6 @@ public class RuleTests
 		Assert.Contains("sound: se_turn_lose", tempOut);
 		Assert.Equal(0, tempGear1.eulerAngles.z, 1);
 		tempPlay.Do("aim Gear1HitRight", "click", "wait 1.1");
-		Assert.Equal(0, tempGear1.eulerAngles.z, 1);
-		tempPlay.Do("click", "wait 1.1");
 		Assert.Equal(288, tempGear1.eulerAngles.z, 1);
 	}
 

@@ -189,6 +189,11 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		/// <summary>
+		/// The host runs the game as a release build.
+		/// </summary>
+		public static bool isDebugBuild { get { return false; } }
+
 		public static void Log(object aMessage) { Engine.Record("log: " + aMessage); }
 		public static void DrawRay(Vector3 aStart, Vector3 aDirection, Color aColor) { }
 	}

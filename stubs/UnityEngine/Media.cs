@@ -83,6 +83,21 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType
+	{
+		Repaint = 7,
+	}
+
+	/// <summary>
+	/// The GUI event being handled: the stand-in calls OnGUI once a frame, for the repaint.
+	/// </summary>
+	public class Event
+	{
+		public static Event current = new Event();
+
+		public EventType type = EventType.Repaint;
+	}
+
 	/// <summary>
 	/// Records what is drawn this frame, for the host to print.
 	/// </summary>
