@@ -21,9 +21,9 @@ public class s_LustSingleton : MonoBehaviour {
 			if(instance == null)
 			{
 				//Creates an empty gameobject.
-				GameObject gO01 = new GameObject();
+				GameObject tempObject = new GameObject();
 				//Attaches a LustSingleton component to it.
-				instance = gO01.AddComponent<s_LustSingleton>();
+				instance = tempObject.AddComponent<s_LustSingleton>();
 			}
 			
 			// Later reads return the same component until it is destroyed.

@@ -510,12 +510,12 @@ public class s_Player : MonoBehaviour
         // The lerp factor is doubled, so the camera reaches the focus pose after about 0.5 s. Lerp
         // clamps its factor, so the camera holds there until mFocusingLerp reaches 1, about 1 s in
         // total. At mFocusingLerp 0.25 the camera is halfway.
-        float tempDuration = 2.0f;
+        float tempSpeed = 2.0f;
         if (mFocusingLerp < 1.0f)
         {
             mFocusingLerp += Time.deltaTime;
-            s_InputManager.GetInstance.mCameraPos.position = Vector3.Lerp(mStartingCameraPosition, mEndingCameraPosition, mFocusingLerp * tempDuration);
-            s_InputManager.GetInstance.mCameraPos.rotation = Quaternion.Lerp(mStartingCameraRotation, mEndingCameraRotation, mFocusingLerp * tempDuration);
+            s_InputManager.GetInstance.mCameraPos.position = Vector3.Lerp(mStartingCameraPosition, mEndingCameraPosition, mFocusingLerp * tempSpeed);
+            s_InputManager.GetInstance.mCameraPos.rotation = Quaternion.Lerp(mStartingCameraRotation, mEndingCameraRotation, mFocusingLerp * tempSpeed);
         }
         else
         {
@@ -528,12 +528,12 @@ public class s_Player : MonoBehaviour
     private void UpdateFocusOut()
     {
         // Mirror of focusing in, going from the focus pose back to the saved start pose.
-        float tempDuration = 2.0f;
+        float tempSpeed = 2.0f;
         if (mFocusingLerp < 1.0f)
         {
             mFocusingLerp += Time.deltaTime;
-            s_InputManager.GetInstance.mCameraPos.position = Vector3.Lerp(mEndingCameraPosition, mStartingCameraPosition, mFocusingLerp * tempDuration);
-            s_InputManager.GetInstance.mCameraPos.rotation = Quaternion.Lerp(mEndingCameraRotation, mStartingCameraRotation, mFocusingLerp * tempDuration);
+            s_InputManager.GetInstance.mCameraPos.position = Vector3.Lerp(mEndingCameraPosition, mStartingCameraPosition, mFocusingLerp * tempSpeed);
+            s_InputManager.GetInstance.mCameraPos.rotation = Quaternion.Lerp(mEndingCameraRotation, mStartingCameraRotation, mFocusingLerp * tempSpeed);
         }
         else
         {
@@ -664,9 +664,9 @@ public class s_Player : MonoBehaviour
     {
 		// Camera minus target points backwards. The negative speed below flips it, so the throw
 		// goes from the camera toward the target, scaled by distance.
-		Vector3 mTargetDire = Camera.main.transform.position - s_InputManager.GetInstance.mTargetPos;
+		Vector3 tempDirection = Camera.main.transform.position - s_InputManager.GetInstance.mTargetPos;
 
-		mPickedItem.rigidbody.velocity = mTargetDire * -mThrownVel;
+		mPickedItem.rigidbody.velocity = tempDirection * -mThrownVel;
         ReleaseObject();
     }
 

@@ -47,24 +47,24 @@ public class s_Text : MonoBehaviour {
 
 		mSize = mStyle.CalcSize (new GUIContent(mText));
 
-		float mSizeXValue = mSize.x;
-		float mSizeYValue = mSize.y;
+		float calcWidth = mSize.x;
+		float calcHeight = mSize.y;
 
-		bool mIsWrongSize = false;
+		bool isWordWrapped = false;
 
 		// making the text longer if the text is getting too big
-		while(mSizeXValue > Screen.width - 40)
+		while(calcWidth > Screen.width - 40)
 		{
 			mStyle.wordWrap = true;
-			mIsWrongSize = true;
+			isWordWrapped = true;
 			
-			mSize.y += mSizeYValue;
+			mSize.y += calcHeight;
 			
-			mSizeXValue -= Screen.width - 40;
+			calcWidth -= Screen.width - 40;
 			mSize.x = Screen.width - 40;
 		}
 
-		if(mIsWrongSize)
+		if(isWordWrapped)
 		{
 			// Wrapped text is narrowed by 40 and shifted right 20 to keep the margins.
 			mTextRect = new Rect(Screen.width/2 - mSize.x/2 + 20, Screen.height/1.2f, mSize.x - 40, mSize.y);

@@ -90,15 +90,15 @@ public class s_Utils : MonoBehaviour {
 		// ends, even if another rotation is still running.
 		mCanClick = false;
 
-		float mStartTime = Time.time;
+		float startTime = Time.time;
 		
 		// Lerp fraction runs from 0 toward 1, e.g. aOverTime 2 and 0.5 seconds elapsed gives 0.25
 		// of the way.
-		while (Time.time < mStartTime + aOverTime) 
+		while (Time.time < startTime + aOverTime) 
 		{
 			// Euler angles are lerped per axis, so going from 350 to 10 degrees turns the long way
 			// through 180.
-			aObject.transform.eulerAngles = Vector3.Lerp(aSource, aTarget, (Time.time - mStartTime) / aOverTime);
+			aObject.transform.eulerAngles = Vector3.Lerp(aSource, aTarget, (Time.time - startTime) / aOverTime);
 			yield return null;
 		}
 		
@@ -131,11 +131,11 @@ public class s_Utils : MonoBehaviour {
 		{
 			mIsRotating = false;
 
-			float mStartTime = Time.time;
+			float startTime = Time.time;
 
-			while (Time.time < mStartTime + aOverTime) 
+			while (Time.time < startTime + aOverTime) 
 			{
-				aObject.transform.eulerAngles = Vector3.Lerp(aSource, aTarget, (Time.time - mStartTime) / aOverTime);
+				aObject.transform.eulerAngles = Vector3.Lerp(aSource, aTarget, (Time.time - startTime) / aOverTime);
 				yield return null;
 			}
 
