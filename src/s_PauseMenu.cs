@@ -136,7 +136,7 @@ public class s_PauseMenu : MonoBehaviour
 				{
 					// Turns the enum value into its name, such as "QuitGame", to start the
 					// coroutine of that name.
-					StartCoroutine(string.Empty + lButton.mFunctionToCall);
+					StartCoroutine(lButton.mFunctionToCall.ToString());
 				}	
 				break;
 			}			

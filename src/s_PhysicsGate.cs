@@ -40,6 +40,6 @@ public class s_PhysicsGate : s_Gate
 		mRigidBody.isKinematic = false;
 		mRigidBody.useGravity = true;
 		// A single default-mode force applied once when the gate opens.
-		mRigidBody.AddForce(new Vector3(mForceToApply.x, mForceToApply.y, mForceToApply.z));
+		mRigidBody.AddForce(mForceToApply);
 	}
 }

@@ -705,7 +705,7 @@ public class s_Player : MonoBehaviour
         }
         else if (s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_Takable>() is s_Combinable)
         {
-            mInventory.Add((s_Combinable)s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_Combinable>());
+            mInventory.Add(s_InputManager.GetInstance.GetRayCastObject.GetComponent<s_Combinable>());
         }
         else
         {

@@ -233,7 +233,7 @@ public class s_PuzzleElectric : IPuzzle {
 			Debug.Log ("Getting here");
 			mFatBoxScript.Increment();
 		}
-		s_AudioManager.PlaySound(s_AudioManager.se_electricPuzzleComplete);;
+		s_AudioManager.PlaySound(s_AudioManager.se_electricPuzzleComplete);
 		StartCoroutine(ExitDelay(true));
 	}
 

@@ -47,7 +47,6 @@ public class s_Takable : MonoBehaviour
 
         float calcWidth = mSize.x;
         float calcHeight = mSize.y;
-        bool isWordWrapped = false;
 
         // For each 200 pixels over the limit, another line of height is added and the width is
         // held at 200. Note that mStyle is shared, so setting wordWrap changes it for every user.

@@ -52,9 +52,7 @@ public class s_Utils : MonoBehaviour {
 		// floats to save the new values
 		float finalResult = xResult + yResult + zResult;
 		// Straight-line distance, e.g. offsets 3, 4 and 0 give sqrt(9 + 16 + 0) = 5.
-		float endResult = Mathf.Sqrt(finalResult);
-
-		return endResult;
+		return Mathf.Sqrt(finalResult);
 	}
 
 	public static void MakeFollowerInvisible()
