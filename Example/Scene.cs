@@ -143,10 +143,10 @@ public class Scene
 		Make("WallBack", null, V(0, 3, -23.5f), V(42, 6, 1));
 		BuildPlayer();
 
-		// Job 4: a ball to grab, carry, drop and throw.
+		// A ball to grab, carry, drop and throw.
 		Make("Ball", null, V(1.5f, 0.25f, 2.6f), V(0.5f, 0.5f, 0.5f), "Pickable").AddComponent<Rigidbody>();
 
-		// Jobs 5, 6 and 8: the items on the right-hand wall, one of them combinable and one a note.
+		// The items on the right-hand wall, one of them combinable and one a note.
 		Item<s_Takable>("Fuse", "Fuse", V(5.5f, 1.8f, -2));
 		s_Combinable tempPipe = Item<s_Combinable>("Pipe", "Pipe", V(5.5f, 1.8f, -1));
 		s_Takable tempWrench = Item<s_Takable>("Wrench", "Wrench", V(5.5f, 1.8f, 0));
@@ -172,11 +172,11 @@ public class Scene
 		tempPrefabNote.mFadeColor = tempNote.mFadeColor;
 		Resources.Register("Note", tempNotePrefab);
 
-		// Job 9: texts high on the right-hand wall.
+		// Texts high on the right-hand wall.
 		Text(Make("Painting", null, V(5.5f, 3.2f, 0), V(0.2f, 1, 1.5f)), "An old painting of the house as it stood a hundred years ago: the same porch, the same crooked chimney, and in the attic window a pale face that nobody in the family could ever put a name to.");
 		Text(Make("Poster", null, V(5.5f, 3.2f, 2), V(0.2f, 1, 1)), "WANTED");
 
-		// Job 7: the gates on the left, and the locked door behind.
+		// The gates on the left, and the locked door behind.
 		GameObject tempLamp = Make("Lamp", null, V(-4.33f, 3.2f, 2.5f), V(0.3f, 0.3f, 0.3f), "Untagged", false);
 		Gate<s_AdditiveGate>("FuseBox", "Fuse", V(-4.33f, 1.8f, 2.5f), V(0.5f, 1, 1), tempLamp, "The fuse box is empty.");
 		Gate<s_SubtractiveGate>("Boards", "Crowbar", V(-4.92f, 1.8f, 0.87f), V(0.5f, 1.2f, 1.2f), null, "Boards nailed over a hole.").mThisObjectIsToBeDestroyed = true;
@@ -187,7 +187,7 @@ public class Scene
 		tempDoor.gameObject.AddComponent<s_Pushable>();
 		tempDoor.gameObject.AddComponent<Rigidbody>();
 
-		// Jobs 10, 11 and 12: the radio, the light switch and a crate.
+		// The radio, the light switch and a crate.
 		GameObject tempRadio = Make("Radio", null, V(-4.33f, 1.8f, -2.5f), V(0.5f, 0.4f, 0.3f), "Radio");
 		tempRadio.AddComponent<s_Radio>().mClipToPlay = (AudioClip)Resources.Load("Audio/se_static01");
 		GameObject tempSwitch = Make("LightSwitch", null, V(-3.5f, 1.8f, -3.5f), V(0.3f, 0.4f, 0.1f));
@@ -200,7 +200,7 @@ public class Scene
 		}
 		Make("Crate", null, V(1.5f, 0.5f, -2.6f), Vector3.one, "Pushable").AddComponent<s_Pushable>().gameObject.AddComponent<Rigidbody>();
 
-		// Job 14: a zone behind the player, its scare and its sound.
+		// A zone behind the player, its scare and its sound.
 		GameObject tempGhost = Make("Ghost", null, V(0, 1.5f, -9), Vector3.one, "Untagged", false);
 		tempGhost.AddComponent<Renderer>().enabled = false;
 		GameObject tempScareSound = Make("ScareSound", null, V(0, 1.5f, -9), Vector3.one, "Untagged", false);
@@ -216,7 +216,7 @@ public class Scene
 
 		BuildPuzzles();
 
-		// Jobs 23 and 24: a movie, a bucket whose animation events sound, tiled walls, the monster.
+		// A movie, a bucket whose animation events sound, tiled walls, the monster.
 		GameObject tempTV = Make("TV", null, V(0, 3, 15), V(2, 1.5f, 0.1f), "Untagged", false);
 		tempTV.AddComponent<Renderer>();
 		tempTV.AddComponent<s_Movie>().aMov = new MovieTexture { name = "Intro" };
@@ -268,7 +268,7 @@ public class Scene
 
 	private void BuildPuzzles()
 	{
-		// Job 16: the combination lock; its door stays solid behind it.
+		// The combination lock; its door stays solid behind it.
 		GameObject tempLock = Puzzle<s_PuzzleComboLock>("ComboLock", V(-2, 2.6f, 8), V(1.6f, 1.2f, 0.2f), V(-2, 2.6f, 6.5f), 0);
 		for (int i = 0; i < 8; i++)
 		{
@@ -279,7 +279,7 @@ public class Scene
 		tempCombo.mSolution = "1009";
 		tempCombo.mText = Make("ComboDisplay", tempLock, V(-2, 2.6f, 7.85f), V(0.5f, 0.1f, 0.1f), "Untagged", false).AddComponent<TextMesh>();
 
-		// Job 17: a 3 by 2 grid; a source, a straight piece to turn and an end on the top row, and
+		// A 3 by 2 grid; a source, a straight piece to turn and an end on the top row, and
 		// stops under them. Its win powers the fat box's light.
 		GameObject tempGrid = Puzzle<s_PuzzleElectric>("ElectricPuzzle", V(2, 1.8f, 8), V(1.8f, 1.2f, 0.2f), V(2, 1.8f, 6.5f), 0);
 		GameObject tempPieces = Make("Pieces", tempGrid, V(2, 1.8f, 7.85f), Vector3.one, "Untagged", false);
@@ -309,7 +309,7 @@ public class Scene
 		tempElectric.mNumberToEndToWin = 1;
 		tempElectric.mFatBoxObject = tempFatBox;
 
-		// Job 18: five gears in a ring, each with a left and a right hit zone under it.
+		// Five gears in a ring, each with a left and a right hit zone under it.
 		GameObject tempGears = Puzzle<s_PuzzleRotating>("GearPuzzle", V(6, 1.8f, 10), V(2.5f, 1.2f, 0.2f), V(6, 1.8f, 8), 0);
 		for (int i = 1; i <= 5; i++)
 		{
@@ -319,7 +319,7 @@ public class Scene
 			Part("Gear" + i + "HitRight", tempGears, V(tempX + 0.1f, 1.6f, 9.85f), V(0.2f, 0.3f, 0.1f));
 		}
 
-		// Job 19: the heart on a pedestal, between four wedges; the win point is fixed at
+		// The heart on a pedestal, between four wedges; the win point is fixed at
 		// (-4, 3.5, 13), which one wedge step and one weight reach.
 		GameObject tempHeart = Puzzle<s_PuzzleHeartBalance>("HeartPuzzle", V(-4, 1, 13.5f), V(4, 2, 4), V(-4, 5.5f, 8), 30);
 		Part("Wedge1", tempHeart, V(-4, 2.25f, 12), V(0.6f, 0.5f, 0.6f));
@@ -329,7 +329,7 @@ public class Scene
 		Make("Heart", tempHeart, V(-4, 4.5f, 13.5f), V(0.5f, 0.5f, 0.5f), "Untagged", false);
 		tempHeart.GetComponent<s_PuzzleHeartBalance>().mSmoke = Make("Smoke", tempHeart, V(-4, 5, 13.5f), Vector3.one, "Untagged", false).AddComponent<ParticleEmitter>();
 
-		// Job 20: the fish, a gate on itself that the knife opens; its lines, veins and lose area
+		// The fish, a gate on itself that the knife opens; its lines, veins and lose area
 		// show once it is open.
 		GameObject tempFish = Puzzle<s_FishPuzzle>("Fish", V(-6, 1.5f, 8), V(2, 1, 0.2f), V(-6, 1.5f, 6.5f), 0);
 		tempFish.AddComponent<s_Gate>().mItemNeeded = "Knife";
@@ -357,7 +357,7 @@ public class Scene
 		tempTrail.transform.position = V(0, 0, 7.8f);
 		tempFishScript.mMotionTrailPrefab = tempTrail;
 
-		// Job 21: the pole above, the hook on its rope hanging from it, and the key on the ground
+		// The pole above, the hook on its rope hanging from it, and the key on the ground
 		// further on, where the pole is dragged; neither the puzzle nor the pole is scaled, since
 		// the hook and the pole are moved in their parents' local space.
 		GameObject tempFishing = Puzzle<s_FishingPuzzle>("FishingPuzzle", V(9, 1, 9.5f), Vector3.one, V(9, 2, 3), 0);
@@ -372,7 +372,7 @@ public class Scene
 		Part("FishKey", tempFishing, V(9, 0.25f, 7.5f), V(0.5f, 0.5f, 0.5f)).tag = "Fishable";
 		Find("FishKey").AddComponent<Rigidbody>();
 
-		// Job 22: the stove, a gate for the lighter on itself, the pot's plate and the knob.
+		// The stove, a gate for the lighter on itself, the pot's plate and the knob.
 		GameObject tempStove = Puzzle<s_StovePuzzle>("Stove", V(-9, 1, 9), V(1.5f, 2, 1.5f), V(-9, 2.8f, 7), 30);
 		tempStove.AddComponent<s_AdditiveGate>().mItemNeeded = "Lighter";
 		s_StovePuzzle tempStoveScript = tempStove.GetComponent<s_StovePuzzle>();
